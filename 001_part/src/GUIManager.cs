@@ -202,7 +202,7 @@ public class GUIManager : MonoBehaviour {
 					// start.
 					cameraManager.ClearCheckpoint();
 					playerManager.ClearCheckpoint();
-					levelManager.Restart();
+					StartCoroutine(levelManager.Restart());
 				}
 				
 				// If on level 5 then disable next button
@@ -244,7 +244,7 @@ public class GUIManager : MonoBehaviour {
 					
 					cameraManager.ClearCheckpoint();
 					playerManager.ClearCheckpoint();
-					levelManager.Restart();
+					StartCoroutine(levelManager.Restart());
 				}
 			}
 			
@@ -281,7 +281,7 @@ public class GUIManager : MonoBehaviour {
 				
 				cameraManager.ClearCheckpoint();
 				playerManager.ClearCheckpoint();
-				levelManager.Restart();
+				StartCoroutine(levelManager.Restart());
 			}
 			
 			if(GUI.Button (new Rect (310, 305, 179, 59), "", pauseMenu)) {
@@ -320,8 +320,8 @@ public class GUIManager : MonoBehaviour {
 		inFinish = true;
 	}
 	
-	public void DrawCheckpoint() {
-		StartCoroutine(Checkpoint());
+	public IEnumerator DrawCheckpoint() {
+		return Checkpoint();
 	}
 	
 	/// <summary>

@@ -51,7 +51,7 @@ public class LevelManager : MonoBehaviour {
 		timeManager.Calibrate();
 		
 		// Spawn the player to configure its values before the restart timer
-		playerManager.Spawn();
+		StartCoroutine(playerManager.Spawn());
 		
 		// Configure coins
 		coinsToDisplay = "00/";
@@ -70,11 +70,11 @@ public class LevelManager : MonoBehaviour {
 	} // end Start
 	
 	
-	public void Restart() {
+	public IEnumerator Restart() {
 
 		// Ignored while an earlier restart is still inside its 3.5 second window.
 		if(inRestart) {
-			return;
+			yield break;
 		}
 		
 		inRestart = true;
@@ -113,7 +113,7 @@ public class LevelManager : MonoBehaviour {
 		guiManager.coins = coinsToDisplay;
 		
 		// Reset player and wait for the restart timer before allowing control
-		playerManager.Respawn();
+		StartCoroutine(playerManager.Respawn());
 		StartCoroutine(RestartOver());
 		
 	} // en Restart
@@ -176,12 +176,12 @@ public class LevelManager : MonoBehaviour {
 	/// target.gameObject is target itself; it comes back after duration seconds of scaled time,
 	/// even if a restart happens meanwhile.
 	/// </summary>
-	public void DisableObject(GameObject target, float duration) {
+	public IEnumerator DisableObject(GameObject target, float duration) {
 		// Disable object
 		target.gameObject.SetActive(false);
 		
 		// Enable after duration
-		StartCoroutine(EnableObject(target, duration));
+		return EnableObject(target, duration);
 	} // end DisableObject
 	
 	IEnumerator RestartOver() {

@@ -78,7 +78,7 @@ public class CameraManager : MonoBehaviour
     {
         if (this.orbit)
         {
-            if (Physics.Raycast(new Vector3(0f, 1f, 0f), new Vector3(2f, 0f, 0f)))
+            if (Physics.Raycast(this.target.position, -this.transform.forward, out this.rayHit, 2f, this.hitLayers))
             {
                 this.distance = this.rayHit.distance * 0.5f;
             }

@@ -21,6 +21,7 @@ public class PlayerManager : MonoBehaviour
     public GameObject laserParticle;
     public GameObject mineParticle;
     public LayerMask rayHiLayer;
+    public int score1;
     private PowerUpState powerUpState = PowerUpState.none;
     private Vector3 camForward;
     private Vector3 camRight;
@@ -73,6 +74,7 @@ public class PlayerManager : MonoBehaviour
     public IEnumerator Respawn()
     {
         collideDetect.Restart();
+        score1 = 0;
         transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
         shadowProjector.fieldOfView = 0.1f;
         renderer.enabled = false;
@@ -373,6 +375,7 @@ public class PlayerManager : MonoBehaviour
         if(other.tag == "Coin")
         {
             levelManager.CoinCollected();
+            score1++;
             audioManager.PlayAudio(3);
             other.gameObject.SetActive(false);
         }
@@ -424,4 +427,13 @@ public class PlayerManager : MonoBehaviour
             levelManager.Finished();
         }
     }
+}
+
+public enum PowerUpState
+{
+    none,
+    speed,
+    jump,
+    antiRecoil,
+    bouncer
 }

@@ -38,3 +38,10 @@ public class Rotate : MonoBehaviour
     {
     }
 }
+
+public enum rotatingDirection
+{
+    x,
+    y,
+    z
+}
