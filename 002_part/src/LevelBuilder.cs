@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Builds the level scene in code, as Unity would load it: the one layout that levels 1 to 5 of

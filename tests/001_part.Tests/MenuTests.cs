@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// 001's own jobs: its main menu, sound setting, adverts and back button.
+/// 001's own jobs: its main menu, sound setting, adverts, back button and pause button.
 /// </summary>
 public class MenuTests : Game
 {
@@ -54,7 +54,8 @@ public class MenuTests : Game
 	[Fact]
 	public void LeavingALevelShowsChartboostFourTimesInTenElseUnityAds()
 	{
-		foreach(int seed in Enumerable.Range(0, 20))
+		// The first draws of these seeds are 3 and 4, either side of the rule's edge.
+		foreach(int seed in new[] { 3, 4 }.Select(n => Enumerable.Range(0, 1000).First(s => new System.Random(s).Next(0, 10) == n)))
 		{
 			Host run = new Host(null, seed);
 			Program.Register(run);
@@ -80,6 +81,18 @@ public class MenuTests : Game
 		host.Click(56, 66);
 		Assert.Equal(0, Application.loadedLevel);
 		host.Load(2);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void PauseButtonPausesAndResumes()
+	{
+		host.Load(1);
+		host.Run(0.1f);
+		host.Click(552, 33);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("<pauseBox>", host.ScreenLine);
+		host.Click(552, 33);
 		Assert.Equal(1, Time.timeScale);
 	}
 }

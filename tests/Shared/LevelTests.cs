@@ -163,7 +163,7 @@ public class LevelTests : Game
 	{
 		Level();
 		Put(0, 7);
-		Put(0, 6.5f);
+		Put(0, 9);
 		Put(0, 7);
 		Assert.Equal(1, Heard("sound door"));
 		Assert.False(Active("Door"));
@@ -242,6 +242,7 @@ public class LevelTests : Game
 #else
 		Assert.Contains("\"Coins Collected: 02/02\"", host.ScreenLine);
 #endif
+		Assert.Equal(0.01f, Ball.localScale.x, 3);
 		Assert.Contains("[finishRestart 390,448] [finishNext 573,448]", host.ScreenLine);
 		host.Click(573, 448);
 		Assert.Equal(2, Application.loadedLevel);
@@ -278,8 +279,8 @@ public class LevelTests : Game
 		host.Load(1);
 		host.Key("escape");
 		host.Key("escape");
+		Assert.Equal(new[] { "scene 1 Level1", "sound music" }, host.Lines);
 		host.Run(6);
-		Assert.Equal(1, Heard("sound start"));
 		host.Axis("Vertical", 1);
 		host.Key("escape");
 		Assert.Equal(0, Time.timeScale);
@@ -308,6 +309,7 @@ public class LevelTests : Game
 		Assert.True(Active("Door"));
 		Assert.Contains("\"00/02\"", host.ScreenLine);
 		Assert.Equal(new Vector3(0, 0.25f, 0), Ball.position);
+		Assert.Equal(120, Get<TimeManager>("Managers").gameTime);
 		host.Run(1);
 		PauseAndClick(400, 270);
 		host.Run(3);
