@@ -287,6 +287,8 @@ public class GUIManager : MonoBehaviour {
 			if(GUI.Button (new Rect (310, 305, 179, 59), "", pauseMenu)) {
 					
 				levelManager.DestroyMusic();
+				// Time scale is restored so the menu does not open frozen.
+				Time.timeScale = 1.0f;
 				Application.LoadLevel(0);
 
 				var ranNum = Random.Range(0, 10);
@@ -340,6 +342,9 @@ public class GUIManager : MonoBehaviour {
 		if(completed) {
 			isPassed = true;
 			
+		}
+		else {
+			isPassed = false;
 		}
 
 		remTime = timeManager.CalculateRemTime();

@@ -17,12 +17,14 @@ public class Instructions : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
+		// A new entry cancels a hide still pending from an earlier exit.
+		StopAllCoroutines();
 		canShow = true;
 	}
 	
 	void OnTriggerExit(Collider other)
 	{
-		// The hide fires one second later even if a collider has entered again meanwhile.
+		// The hide fires one second later unless a collider enters again meanwhile.
 		StartCoroutine(WaitAndHide());
 	}
 	

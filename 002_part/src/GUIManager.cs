@@ -233,6 +233,8 @@ public class GUIManager : MonoBehaviour
             if (GUI.Button(new Rect(310f, 305f, 179f, 59f), string.Empty, this.pauseMenu))
             {
                 this.levelManager.DestroyMusic();
+                // timeScale goes back to 1, so the menu does not open frozen.
+                Time.timeScale = 1f;
                 Application.LoadLevel(0);
             }
         }
@@ -267,8 +269,11 @@ public class GUIManager : MonoBehaviour
         this.showGUI = false;
         if (completed)
         {
-            // This class never sets isPassed back to false.
             this.isPassed = true;
+        }
+        else
+        {
+            this.isPassed = false;
         }
         this.remTime = this.timeManager.CalculateRemTime();
         // Both sides show the length of levelManager.coins, zero-padded below 10. For example, 7

@@ -26,6 +26,8 @@ public class Instructions : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
+        // A new entry cancels a hide still pending from an earlier exit.
+        this.StopAllCoroutines();
         this.canShow = true;
     }
 

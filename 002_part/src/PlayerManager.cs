@@ -220,12 +220,14 @@ public class PlayerManager : MonoBehaviour
     
     /// <summary>
     /// Blocks steering for 0.55 s so a knockback force is not cancelled out by input right away.
+    /// Control comes back only while gravity is on, so a ball that a finish, a laser or a respawn
+    /// froze meanwhile stays still.
     /// </summary>
     public IEnumerator Disable()
     {
         canMove = false;
         yield return new WaitForSeconds(0.55f);
-        canMove = true;
+        canMove = rigidbody.useGravity;
     }
     
     public void Jump()
@@ -239,6 +241,7 @@ public class PlayerManager : MonoBehaviour
         // on falling speed.
         jumpVelocity.y = jumpDistY;
         rigidbody.velocity = jumpVelocity;
+        camForward = new Vector3(Camera.main.transform.forward.x, 0, Camera.main.transform.forward.z);
         rigidbody.AddForce(camForward * curSpeed * jumpDistX);
     }
 
@@ -320,7 +323,7 @@ public class PlayerManager : MonoBehaviour
                 // input cannot fight the push.
                 rigidbody.AddForce(-other.transform.forward*300, ForceMode.Force);
                 yield return new WaitForSeconds(0.5f);
-                canMove = true;
+                canMove = rigidbody.useGravity;
             }
             else if(other.name == "DoorButtonTriggerer")
             {

@@ -354,6 +354,11 @@ namespace UnityEngine
 				routines.Add(routine);
 		}
 
+		internal void StopCoroutines(MonoBehaviour owner)
+		{
+			routines.RemoveAll(routine => routine.owner == owner);
+		}
+
 		bool Advance(Routine routine)
 		{
 			if(!routine.body.MoveNext())

@@ -199,6 +199,11 @@ namespace UnityEngine
 			Host.Current.StartCoroutine(this, routine);
 		}
 
+		public void StopAllCoroutines()
+		{
+			Host.Current.StopCoroutines(this);
+		}
+
 		/// <summary>
 		/// A style, clip or picture field left empty gets a blank one named after the field, as
 		/// the Inspector would have assigned it.

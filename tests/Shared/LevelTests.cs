@@ -262,19 +262,25 @@ public class LevelTests : Game
 	}
 
 	[Fact]
-	public void FinishWithNoTimeLeftSaysSo()
+	public void FinishWithNoTimeLeftSaysSoEvenAfterAPassedRun()
 	{
 		host.Load(1);
-		Get<TimeManager>("Managers").levelTime = 1;
-		host.Run(7);
+		Get<TimeManager>("Managers").levelTime = 5;
+		host.Run(6);
+		TakeBothCoinsToTheFinish();
+		host.Run(4.1f);
+		Assert.Contains("Remaining Time", host.ScreenLine);
+		host.Click(390, 448);
+		host.Run(10);
 		TakeBothCoinsToTheFinish();
 		host.Run(4.1f);
 		Assert.Contains("\"You have run out of time!\"", host.ScreenLine);
 		Assert.DoesNotContain("Remaining Time", host.ScreenLine);
+		Assert.DoesNotContain("finishNext", host.ScreenLine);
 	}
 
 	[Fact]
-	public void PauseStopsPlayAndResumeRestartsOnlyAPlayingClip()
+	public void PauseStopsPlayResumeRestartsOnlyAPlayingClipAndMenuLeavesUnpaused()
 	{
 		host.Load(1);
 		host.Key("escape");
@@ -294,6 +300,9 @@ public class LevelTests : Game
 		Assert.Equal(2, Heard("sound start"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Screen.showCursor);
+		PauseAndClick(400, 334);
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
