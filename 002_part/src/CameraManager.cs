@@ -93,7 +93,7 @@ public class CameraManager : MonoBehaviour
             this.y = ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
             Quaternion rotation = Quaternion.Euler(this.y, this.x, 0f);
             // The camera sits distance units behind the target along its own forward axis.
-            Vector3 position = (Vector3)(rotation * new Vector3(0f, 0f, -this.distance) + this.target.position);
+            Vector3 position = rotation * new Vector3(0f, 0f, -this.distance) + this.target.position;
             this.transform.rotation = rotation;
             this.transform.position = position;
         }

@@ -25,17 +25,17 @@ public class DynamicWater : MonoBehaviour
 
     public virtual void Start()
     {
-        this.verticesPrimary = ((Mesh)((MeshFilter)this.GetComponent(typeof(MeshFilter))).mesh).vertices;
+        this.verticesPrimary = this.GetComponent<MeshFilter>().mesh.vertices;
     }
 
     public virtual void Update()
     {
         // The loop indexes verticesPrimary by the current vertex index, so the mesh must keep the
         // vertex count it had in Start.
-        Mesh mesh = (Mesh)((MeshFilter)this.GetComponent(typeof(MeshFilter))).mesh;
-        Vector3[] vertices = (Vector3[])mesh.vertices;
+        Mesh mesh = this.GetComponent<MeshFilter>().mesh;
+        Vector3[] vertices = mesh.vertices;
         float z = 0f;
-        for (int i = 0; i < ((Array)vertices).Length; i++)
+        for (int i = 0; i < vertices.Length; i++)
         {
             vertices[i].y = this.verticesPrimary[i].y + 0.08f * Mathf.Sin((Time.time * 2f * this.waveSpeed) + (this.verticesPrimary[i].x * 0.3f / this.waveSize)) * this.waveAmplitude;
             vertices[i].y = vertices[i].y + 0.08f * Mathf.Sin((Time.time * 1.2f * this.waveSpeed) + (this.verticesPrimary[i].x * 0.5f / this.waveSize)) * this.waveAmplitude;
@@ -47,7 +47,7 @@ public class DynamicWater : MonoBehaviour
             vertices[i].y = vertices[i].y + z;
             vertices[i].z = this.verticesPrimary[i].z + z;
         }
-        mesh.vertices = (Vector3[])vertices;
+        mesh.vertices = vertices;
         // Normals are rebuilt so lighting follows the moved surface.
         mesh.RecalculateNormals();
     }

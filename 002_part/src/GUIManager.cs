@@ -278,7 +278,7 @@ public class GUIManager : MonoBehaviour
         this.remTime = this.timeManager.CalculateRemTime();
         // Both sides show the length of levelManager.coins, zero-padded below 10. For example, 7
         // gives "07/07" and 12 gives "12/12".
-        int length = ((Array)this.levelManager.coins).Length;
+        int length = this.levelManager.coins.Length;
         if (length < 10)
         {
             this.coinsF = "0" + length + "/0" + length;

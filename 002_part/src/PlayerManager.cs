@@ -387,7 +387,7 @@ public class PlayerManager : MonoBehaviour
         {
             checkpointPos = other.transform;
             Checkpoint checkpoint = other.GetComponent<Checkpoint>();
-            cameraManager.SetCheckpoint((float)checkpoint.newCamX, (float)checkpoint.newCamY);
+            cameraManager.SetCheckpoint(checkpoint.newCamX, checkpoint.newCamY);
             // The checkpoint banner is shown only while the player can move, so passing a
             // checkpoint during a respawn or knockback records it without a banner.
             if(canMove)

@@ -178,11 +178,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
 		internal Component Clone()
 		{
 			return (Component)MemberwiseClone();
