@@ -115,8 +115,4 @@ public class AudioManager : MonoBehaviour
             this.audio.Play();
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

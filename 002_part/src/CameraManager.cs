@@ -218,8 +218,4 @@ public class CameraManager : MonoBehaviour
             yield return null;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

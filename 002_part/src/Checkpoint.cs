@@ -10,8 +10,4 @@ public class Checkpoint : MonoBehaviour
     public int newCamX;
 
     public int newCamY;
-
-    public virtual void Main()
-    {
-    }
 }

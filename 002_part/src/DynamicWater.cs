@@ -51,8 +51,4 @@ public class DynamicWater : MonoBehaviour
         // Normals are rebuilt so lighting follows the moved surface.
         mesh.RecalculateNormals();
     }
-
-    public virtual void Main()
-    {
-    }
 }

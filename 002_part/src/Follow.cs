@@ -18,8 +18,4 @@ public class Follow : MonoBehaviour
         // target must be assigned.
         this.transform.position = new Vector3(this.target.position.x + this.xAxis, this.target.position.y + this.yAxis, this.target.position.z + this.zAxis);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -313,8 +313,4 @@ public class GUIManager : MonoBehaviour
         GUI.Label(position, text, style);
         style = tempStyle;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -78,8 +78,4 @@ public class Instructions : MonoBehaviour
         GUI.Label(position, text, style);
         style = tempStyle;
     }
-
-    public virtual void Main()
-    {
-    }
 }

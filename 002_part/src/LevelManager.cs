@@ -146,8 +146,4 @@ public class LevelManager : MonoBehaviour
 		yield return new WaitForSeconds(duration);
 		target.gameObject.SetActive(true);
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -112,8 +112,4 @@ public class MenuManager : MonoBehaviour
 		style = backup;
 		
 	}
-	
-	public void Main()
-	{
-	}
 }

@@ -5,10 +5,6 @@ using System;
 public class MusicPlayer : MonoBehaviour
 {
 
-	public MusicPlayer()
-	{
-	}
-	
 	public void Awake()
 	{
 		// Keeps the music playing across scene loads. LevelManager finds it again by name.
@@ -25,8 +21,4 @@ public class MusicPlayer : MonoBehaviour
    {
 		Destroy(this.gameObject);
    }
-   
-   public void Main()
-	{
-	}
 }

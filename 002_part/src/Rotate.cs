@@ -33,10 +33,6 @@ public class Rotate : MonoBehaviour
                 break;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
 
 public enum rotatingDirection
