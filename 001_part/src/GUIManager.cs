@@ -363,7 +363,6 @@ public class GUIManager : MonoBehaviour {
 	private void DrawOutline(Rect position, string text, GUIStyle style, Color outColor, Color inColor)
     {
         // GUIStyle is a class, so the passed style keeps inColor after the call.
-        var backupStyle = style;
         style.normal.textColor = outColor;
         position.x--;
         GUI.Label(position, text, style);
@@ -379,6 +378,5 @@ public class GUIManager : MonoBehaviour {
         position.y -= 1;
         style.normal.textColor = inColor;
         GUI.Label(position, text, style);
-        style = backupStyle;
     }
 }

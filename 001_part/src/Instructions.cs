@@ -51,9 +51,7 @@ public class Instructions : MonoBehaviour {
 	/// </summary>
 	public static void DrawOutline(Rect position, string text, GUIStyle style, Color outColor, Color inColor)
     {
-        // GUIStyle is a class, so this copies the reference and the style keeps inColor after the
-        // call.
-        var backupStyle = style;
+        // GUIStyle is a class, so the style keeps inColor after the call.
         style.normal.textColor = outColor;
         position.x--;
         GUI.Label(position, text, style);
@@ -69,7 +67,6 @@ public class Instructions : MonoBehaviour {
         position.y -= 1;
         style.normal.textColor = inColor;
         GUI.Label(position, text, style);
-        style = backupStyle;
     }
 	
 	IEnumerator WaitAndHide() {

@@ -120,7 +120,7 @@ public class GUIManager : MonoBehaviour
         this.scale.x = Screen.width / this.originalWidth;
         this.scale.y = Screen.height / this.originalHeight;
         this.scale.z = 1f;
-        Matrix4x4 temp = GUI.matrix;
+        Matrix4x4 matrix = GUI.matrix;
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, this.scale);
         if (this.showGUI)
         {
@@ -239,7 +239,7 @@ public class GUIManager : MonoBehaviour
             }
         }
         // Restore the previous matrix so other OnGUI drawing is not scaled.
-        GUI.matrix = temp;
+        GUI.matrix = matrix;
     }
 
     public virtual void Restart()
@@ -297,7 +297,6 @@ public class GUIManager : MonoBehaviour
     /// </summary>
     public virtual void DrawOutline(Rect position, string text, GUIStyle style, Color outColor, Color inColor)
     {
-        GUIStyle tempStyle = style;
         style.normal.textColor = outColor;
         position.x--;
         GUI.Label(position, text, style);
@@ -311,6 +310,5 @@ public class GUIManager : MonoBehaviour
         position.y--;
         style.normal.textColor = inColor;
         GUI.Label(position, text, style);
-        style = tempStyle;
     }
 }

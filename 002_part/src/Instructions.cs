@@ -45,7 +45,7 @@ public class Instructions : MonoBehaviour
         this.scale.x = Screen.width / this.originalWidth;
         this.scale.y = Screen.height / this.originalHeight;
         this.scale.z = 1f;
-        Matrix4x4 temp = GUI.matrix;
+        Matrix4x4 matrix = GUI.matrix;
         // For example, at 1600x1200 every rect and font is drawn twice as large.
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, this.scale);
         if (this.canShow)
@@ -53,7 +53,7 @@ public class Instructions : MonoBehaviour
             DrawOutline(new Rect(170f, 200f, 500f, 75f), this.textLine, this.textStyle, Color.black, Color.red);
         }
         // Restore the previous matrix so other OnGUI drawing is not scaled.
-        GUI.matrix = temp;
+        GUI.matrix = matrix;
     }
 
     /// <summary>
@@ -62,7 +62,6 @@ public class Instructions : MonoBehaviour
     /// </summary>
     public static void DrawOutline(Rect position, string text, GUIStyle style, Color outColor, Color inColor)
     {
-        GUIStyle tempStyle = style;
         style.normal.textColor = outColor;
         position.x--;
         GUI.Label(position, text, style);
@@ -76,6 +75,5 @@ public class Instructions : MonoBehaviour
         position.y--;
         style.normal.textColor = inColor;
         GUI.Label(position, text, style);
-        style = tempStyle;
     }
 }

@@ -94,7 +94,6 @@ public class MenuManager : MonoBehaviour
 	/// </summary>
 	public void DrawOutline(Rect position, string text, GUIStyle style, Color outColor, Color inColor)
 	{
-		var backup = style;
 		style.normal.textColor = outColor;
 		position.x--;
 		GUI.Label (position, text, style);
@@ -108,8 +107,6 @@ public class MenuManager : MonoBehaviour
 		position.y--;
 		style.normal.textColor = inColor;
 		GUI.Label (position, text, style);
-
-		style = backup;
 		
 	}
 }
